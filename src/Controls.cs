@@ -105,22 +105,22 @@ public class Controls : MonoBehaviour
                                         int rest = Mathf.RoundToInt(Mathf.Abs(hit.transform.gameObject.GetComponent<TileHealthManager>().Health));
                                         Debug.Log(rest);
                                         // At 0.9 or below, the target is captured and becomes City
-                                        // level 1 (slot 4). rest is the absolute leftover, taken
-                                        // before changeLevelofTile.
+                                        // level 1 (slot 4) with rest, the absolute leftover.
                                         if (
                                             hit.transform.gameObject.GetComponent<TileHealthManager>().Health <= 0.9)
                                         {
                                             // changeLevelofTile moves the summed health of all
-                                            // seven slots into slot 4 and zeroes the rest. hit
-                                            // still refers to the clicked object, which is now
-                                            // inactive.
-                                            GameObject.Find("Center").GetComponent<Instantiate>().changeLevelofTile(targetIndex, 4);
+                                            // seven slots, rest among them, into slot 4 and zeroes
+                                            // the others. hit then refers to an inactive object, so
+                                            // it gets no level check.
                                             hit.transform.gameObject.GetComponent<TileHealthManager>().Health = rest;
+                                            GameObject.Find("Center").GetComponent<Instantiate>().changeLevelofTile(targetIndex, 4);
                                             CounterPlayer1++;
                                             CounterPlayer2--; 
                                         }
+                                        else
+                                            hit.transform.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
                                         LastSelected.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
-                                        hit.transform.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
 
 
                                     }
@@ -140,21 +140,20 @@ public class Controls : MonoBehaviour
 
                                         LastSelected.gameObject.GetComponent<TileHealthManager>().Health -= moveValue;
                                         hit.transform.gameObject.GetComponent<TileHealthManager>().Health -= moveValue;
-                                        LastSelected.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
-                                        hit.transform.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
 
                                         int rest = Mathf.RoundToInt(Mathf.Abs(hit.transform.gameObject.GetComponent<TileHealthManager>().Health));
                                         Debug.Log(rest);
                                         if (
                                             hit.transform.gameObject.GetComponent<TileHealthManager>().Health <= 0.9)
                                         {
-                                            GameObject.Find("Center").GetComponent<Instantiate>().changeLevelofTile(targetIndex, 1);
                                             hit.transform.gameObject.GetComponent<TileHealthManager>().Health = rest;
+                                            GameObject.Find("Center").GetComponent<Instantiate>().changeLevelofTile(targetIndex, 1);
                                             CounterPlayer1--;
                                             CounterPlayer2++;
                                         }
+                                        else
+                                            hit.transform.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
                                         LastSelected.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
-                                        hit.transform.gameObject.GetComponent<TileHealthManager>().CheckTileLevel();
 
 
                                     }

@@ -198,6 +198,16 @@ public class Instantiate : MonoBehaviour
         objects[Tile, 5].SetActive(false);
         objects[Tile, 6].SetActive(false);
 
+        // Upgrade and CheckTileLevel set the new tag on the slot they leave, so every slot but the
+        // target gets back the tag NewInstance gave it.
+        for (int level = 1; level < 7; level++)
+        {
+            if (level != TargetLevel)
+            {
+                objects[Tile, level].tag = (level < 4 ? "Nature" : "City") + ((level - 1) % 3 + 1);
+            }
+        }
+
         // Summiere alle Objecthealthwerte
         float saveHealth = objects[Tile, 0].GetComponent<TileHealthManager>().Health + objects[Tile, 1].GetComponent<TileHealthManager>().Health
             + objects[Tile, 2].GetComponent<TileHealthManager>().Health + objects[Tile, 3].GetComponent<TileHealthManager>().Health

@@ -28,9 +28,8 @@ public class TileHealthManager : MonoBehaviour
     {
         if (RoundManager.GetComponent<RoundManager>().RoundTimeCounter)
         {
-            // These checks run in sequence within the same frame. After an upgrade from level 1 to
-            // level 2, the level 2 block also runs, so a tile can gain two rounds of health in one
-            // frame.
+            // These checks run in sequence within the same frame. After an upgrade this object is
+            // inactive with its own level's tag again, so no later block runs for it.
             if (gameObject.tag == "City1" || gameObject.tag == "Nature1")
             {
                 Health += Time.deltaTime * UnitManager.HealthRegain_1;
