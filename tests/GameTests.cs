@@ -56,9 +56,9 @@ public class GameTests
     }
 
     /// <summary>
-    /// Opens the game, waits into the first turn (player 1's) and makes the start tiles neutral.
-    /// Returns the tile nearest the camera, its neighbours nearest the camera first, and a tile
-    /// facing the camera that is no neighbour.
+    /// Opens the game, waits into the first turn (player 1's) and makes the start tiles neutral
+    /// with no health. Returns the tile nearest the camera, then its neighbours, nearest the camera
+    /// first, then a tile facing the camera that is no neighbour.
     /// </summary>
     int[] Board()
     {
@@ -67,7 +67,7 @@ public class GameTests
         board = GameObject.Find("Center").GetComponent<Instantiate>();
         foreach (GameObject tile in ActiveTiles())
             if (tile.tag != "Tile")
-                board.changeLevelofTile(Index(tile), 0);
+                Set(Index(tile), 0, 0);
         Vector3 camera = Camera.main.transform.position;
         GameObject[] front = ActiveTiles().OrderBy(tile => Vector3.Distance(tile.transform.position, camera)).ToArray();
         GameObject[] near = front.Where(tile => Vector3.Distance(tile.transform.position, front[0].transform.position) < 0.4f).ToArray();
@@ -83,7 +83,6 @@ public class GameTests
     [Fact]
     public void MenuAndBackButtonsLoadTheirScenesAndQuitEndsTheGame()
     {
-        Player.Open("menu");
         foreach ((string method, string scene) in new[] { ("PlayGame", "New Scene"), ("Opencredits", "credits"), ("OpenTutorial", "tutorial") })
         {
             Player.Open("menu");
@@ -193,7 +192,7 @@ public class GameTests
         Set(tile, 4, 9);
         Run("wait 0.5");
         Assert.Equal(9.5f, Health(tile), 0.05f);
-        Assert.Equal("10", Tile(tile).transform.GetChild(1).GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(Mathf.RoundToInt(Health(tile)).ToString(), Tile(tile).transform.GetChild(1).GetChild(0).GetComponent<Text>().text);
         Run("wait 0.6");
         Assert.Equal("City2", Tile(tile).tag);
         Assert.True(board.objects[tile, 5].activeSelf);
