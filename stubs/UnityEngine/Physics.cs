@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             List<SphereCollider> colliders = new List<SphereCollider>();
             foreach (GameObject gameObject in Player.objects)
-                if (!gameObject.destroyed && gameObject.activeInHierarchy && gameObject.GetComponent<SphereCollider>() is SphereCollider collider)
+                if (Player.Live(gameObject) && gameObject.GetComponent<SphereCollider>() is SphereCollider collider)
                     colliders.Add(collider);
             return colliders;
         }

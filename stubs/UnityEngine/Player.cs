@@ -44,14 +44,14 @@ namespace UnityEngine
             {
                 startedAny = false;
                 foreach (MonoBehaviour script in Scripts())
-                    if (!script.started && Live(script))
+                    if (!script.started && Live(script.gameObject))
                     {
                         script.started = startedAny = true;
                         Call(script, "Start");
                     }
             }
             foreach (MonoBehaviour script in Scripts())
-                if (script.started && Live(script))
+                if (script.started && Live(script.gameObject))
                     Call(script, "Update");
             foreach (GameObject gameObject in objects.FindAll(gameObject => gameObject.destroyed))
             {
@@ -76,9 +76,9 @@ namespace UnityEngine
             return scripts;
         }
 
-        static bool Live(Component component)
+        internal static bool Live(GameObject gameObject)
         {
-            return !component.gameObject.destroyed && component.gameObject.activeInHierarchy;
+            return !gameObject.destroyed && gameObject.activeInHierarchy;
         }
 
         /// <summary>
