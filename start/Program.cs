@@ -82,7 +82,7 @@ public static class Program
         GameObject globe = GameObject.Find("Globe");
         if (globe != null)
         {
-            foreach (string button in new[] { "Play", "Credits", "Tutorial", "Quit" })
+            foreach (string button in Scenes.Buttons)
                 Console.WriteLine(button + " scale " + GameObject.Find(button).transform.localScale.x.ToString("0.0"));
             Console.WriteLine("globe: " + globe.transform.childCount + " objects");
         }

@@ -7,6 +7,8 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
+    public static readonly string[] Buttons = { "Play", "Credits", "Tutorial", "Quit" };
+
     public static void Register()
     {
         Player.scenes["menu"] = Menu;
@@ -20,7 +22,7 @@ public static class Scenes
     static void Menu()
     {
         new GameObject("Menu").AddComponent<MainMenu>();
-        foreach (string button in new[] { "Play", "Credits", "Tutorial", "Quit" })
+        foreach (string button in Buttons)
             new GameObject(button).AddComponent<hover>();
         Transform holder = Holder();
         InstanceHexagon globe = new GameObject("Globe").AddComponent<InstanceHexagon>();
