@@ -49,9 +49,9 @@ public class CameraControls1 : MonoBehaviour
         xRotationAxis += xVelocity;
         yRotationAxis += yVelocity;
 
-        // Clamping happens on the raw axis, before rotationSpeed scales it. With the defaults
-        // 5..80 and speed 0.1, pitch stays within 0.5..8 degrees.
-        yRotationAxis = ClampAngleBetweenMinAndMax(yRotationAxis, rotationLimit.x, rotationLimit.y);
+        // Clamping happens on the pitch in degrees, after rotationSpeed scales the raw axis, so
+        // with the defaults it stays within 5..80 degrees.
+        yRotationAxis = ClampAngleBetweenMinAndMax(yRotationAxis * rotationSpeed, rotationLimit.x, rotationLimit.y) / rotationSpeed;
 
         Quaternion toRotation = Quaternion.Euler(yRotationAxis * rotationSpeed, xRotationAxis * rotationSpeed, 0);
         // The camera sits zAxisDistance behind target along the rotated back axis, so it always

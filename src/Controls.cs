@@ -240,10 +240,12 @@ public class Controls : MonoBehaviour
                 }
             }
         
-        // Once the turn ends, the highlight is cleared on every frame of the pause.
+        // Once the turn ends, the highlight and the selection are cleared on every frame of the
+        // pause, so the next player starts by picking a source.
         if (!gameObject.GetComponent<RoundManager>().RoundTimeCounter && LastSelected != null)
         {
             LastSelected.GetComponent<TileActivate>().SetInactive();
+            SourceSelected = false;
         }
     }
 

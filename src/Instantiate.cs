@@ -70,7 +70,7 @@ public class Instantiate : MonoBehaviour
                 // r in 0..2 picks the prefab. The Nature arrays need index r + variation to exist,
                 // which means six entries once variation is 3.
                 int r = Random.Range(0, 3);
-                if (Random.Range(0, 1) ==1)
+                if (Random.Range(0, 2) ==1)
                 {
                     variation = 3;
                 }

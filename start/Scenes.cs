@@ -71,12 +71,12 @@ public static class Scenes
         board.Spheres = Spheres();
         board.objSize = 0.1f;
         board.Tiles_Neutral = TilePrefab("Tile", holder);
-        board.Tiles_Nature_1 = Three(TilePrefab("Nature1", holder));
-        board.Tiles_Nature_2 = Three(TilePrefab("Nature2", holder));
-        board.Tiles_Nature_3 = Three(TilePrefab("Nature3", holder));
-        board.Tiles_City_1 = Three(TilePrefab("City1", holder));
-        board.Tiles_City_2 = Three(TilePrefab("City2", holder));
-        board.Tiles_City_3 = Three(TilePrefab("City3", holder));
+        board.Tiles_Nature_1 = Variants(TilePrefab("Nature1", holder), 6);
+        board.Tiles_Nature_2 = Variants(TilePrefab("Nature2", holder), 6);
+        board.Tiles_Nature_3 = Variants(TilePrefab("Nature3", holder), 6);
+        board.Tiles_City_1 = Variants(TilePrefab("City1", holder), 3);
+        board.Tiles_City_2 = Variants(TilePrefab("City2", holder), 3);
+        board.Tiles_City_3 = Variants(TilePrefab("City3", holder), 3);
     }
 
     /// <summary>
@@ -109,9 +109,15 @@ public static class Scenes
         return tile;
     }
 
-    static GameObject[] Three(GameObject prefab)
+    /// <summary>
+    /// The variants of a level: three for City, six for Nature, whose last three Instantiate picks
+    /// on a coin toss.
+    /// </summary>
+    static GameObject[] Variants(GameObject prefab, int count)
     {
-        return new[] { prefab, prefab, prefab };
+        GameObject[] variants = new GameObject[count];
+        Array.Fill(variants, prefab);
+        return variants;
     }
 
     /// <summary>

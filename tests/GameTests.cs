@@ -246,6 +246,9 @@ public class GameTests
         Run("click " + own);
         Assert.True(sound.isPlaying);
         Assert.Equal("City1_Standard", Material(own));
+
+        Run("wait 5", "click " + enemy);
+        Assert.Equal("Selection", Material(enemy));
     }
 
     [Fact]
@@ -312,8 +315,15 @@ public class GameTests
         Assert.Equal("Nature1", Tile(neutral).tag);
         Assert.Equal(4, Health(neutral), 0.05f);
 
-        Controls().CounterPlayer2 = 2;
+        Set(enemy, 4, 3.4f);
         Tile(own).GetComponent<TileHealthManager>().Health = 9;
+        Run("click " + own, "click " + enemy);
+        Assert.Equal("Nature1", Tile(enemy).tag);
+        Assert.Equal(1, Health(enemy), 0.05f);
+        Assert.Equal(1, Controls().CounterPlayer2);
+
+        Controls().CounterPlayer2 = 2;
+        Set(enemy, 4, 1);
         Run("click " + own, "click " + enemy);
         Assert.Equal("naturewon", Player.sceneName);
     }
@@ -345,6 +355,9 @@ public class GameTests
         Assert.Equal(15, Camera.main.fieldOfView);
         Run("scroll -10");
         Assert.Equal(80, Camera.main.fieldOfView);
+
+        Run("drag 0 -1000");
+        Assert.Equal(3 * Math.Sin(80 * Math.PI / 180), camera.position.y, 0.001);
     }
 
     [Fact]
