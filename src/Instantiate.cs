@@ -223,7 +223,7 @@ public class Instantiate : MonoBehaviour
         objects[Tile, 5].GetComponent<TileHealthManager>().Health = 0;
         objects[Tile, 6].GetComponent<TileHealthManager>().Health = 0;
 
-        // setze gewü¥lte Tile aktiv und gib ihm gespeicherten healthwert 
+        // setze gewählte Tile aktiv und gib ihm gespeicherten healthwert 
         objects[Tile, TargetLevel].SetActive(true);
         // Health is summed over every slot, so health left on inactive slots carries over. For
         // example, 6 on slot 0 and 2 on slot 4 gives the target 8.
