@@ -19,7 +19,7 @@ public class TileHealthManager : MonoBehaviour
     {
         UnitManager = GameObject.Find("GameControl").GetComponent<UnitManager>();
         RoundManager = GameObject.Find("GameControl").GetComponent<RoundManager>();
-        // Expects the object name to be five characters followed by the tile index, e.g. "Tile_12"
+        // Expects the object name to be five characters followed by the tile index, e.g. "Tile 12"
         // gives 12. Any other name makes int.Parse throw.
         targetIndex = int.Parse(name.Remove(0, 5));
     }
